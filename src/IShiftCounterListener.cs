@@ -1,0 +1,7 @@
+/// <summary>
+/// Notified when the shift count changes.
+/// </summary>
+public interface IShiftCounterListener
+{
+    void ShiftCountChanged();
+}

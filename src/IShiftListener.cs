@@ -1,0 +1,7 @@
+/// <summary>
+/// Notified by ShiftController after each shift; registered with AddListener.
+/// </summary>
+public interface IShiftListener
+{
+    void ShiftOccured();
+}
