@@ -31,6 +31,7 @@ public class PlayerTeleport : ActionListener {
 	void Awake() {
 		player = GameObject.FindGameObjectWithTag("Player").transform;
 		gui = GameObject.Find("GUI");
+		amount = PlayerPrefs.GetInt("PlayerTeleport");
 
 		if (isUnlocked || PlayerPrefs.GetInt("PlayerTeleport") > 0) {
 			UnlockFeature ();
