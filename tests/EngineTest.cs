@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The engine's state is static: tests run one at a time.
@@ -20,6 +21,33 @@ public abstract class EngineTest : IDisposable
         TimeTrialLevelData.Reset();
         RoundTimer.Reset(0);
         ShufflePlatforms.Reset();
+    }
+
+    /// <summary>
+    /// Registers a scene built by the given method under that build index, loads it and runs its
+    /// first frame.
+    /// </summary>
+    protected static void Open(Action build, int index = SceneBuilder.Level)
+    {
+        Scenes.Register(index, "Scene" + index, build);
+        Engine.Open(index);
+        Engine.Step();
+    }
+
+    /// <summary>
+    /// What every level holds: a GameController, a ShiftSystem, a GUI and a camera.
+    /// </summary>
+    protected static void LevelBasics(int shiftLimit = 10)
+    {
+        SceneBuilder.GameController();
+        SceneBuilder.ShiftSystem(shiftLimit);
+        SceneBuilder.Gui();
+        SceneBuilder.Camera();
+    }
+
+    protected static GameObject Find(string name)
+    {
+        return GameObject.Find(name);
     }
 
     protected static void Near(Vector3 expected, Vector3 actual)
