@@ -35,12 +35,14 @@ public abstract class EngineTest : IDisposable
     }
 
     /// <summary>
-    /// What every level holds: a GameController, a ShiftSystem, a GUI and a camera.
+    /// What every level holds: a GameController, a ShiftSystem, the player at (0, 1), a GUI and a
+    /// camera.
     /// </summary>
     protected static void LevelBasics(int shiftLimit = 10)
     {
         SceneBuilder.GameController();
         SceneBuilder.ShiftSystem(shiftLimit);
+        SceneBuilder.Player(0, 1);
         SceneBuilder.Gui();
         SceneBuilder.Camera();
     }

@@ -75,7 +75,6 @@ public class ShiftTests : EngineTest
             SceneBuilder.Platform("A", 0, 0);
             SceneBuilder.Platform("Up", 0, 3);
             SceneBuilder.Platform("Down", 0, -3);
-            SceneBuilder.Player(0, 1);
         });
         SceneBuilder.Swipe(new Vector2(100, 100), new Vector2(200, 400));
         SceneBuilder.Settle();
@@ -98,7 +97,6 @@ public class ShiftTests : EngineTest
             LevelBasics();
             SceneBuilder.Platform("A", 0, 0, state);
             GameObject b = SceneBuilder.Platform("B", 3, 0);
-            SceneBuilder.Player(0, 1);
             up = SceneBuilder.Arrow(b, Vector2.up);
             right = SceneBuilder.Arrow(b, Vector2.right);
         });
@@ -123,7 +121,6 @@ public class ShiftTests : EngineTest
             own.limit = 3;
             own.numbers = numbers;
             SceneBuilder.Platform("B", 3, 0);
-            SceneBuilder.Player(0, 1);
         });
         Text text = Find("ShiftCounterText").GetComponent<Text>();
         SpriteRenderer number = Find("A").transform.FindChild("New Game Object").GetComponent<SpriteRenderer>();
@@ -166,7 +163,6 @@ public class ShiftTests : EngineTest
             own.numbers = new[] { new Sprite() };
             own.cantSwipeSprite = locked;
             SceneBuilder.Platform("B", 3, 0);
-            SceneBuilder.Player(0, 1);
         });
         SceneBuilder.PressKey(KeyCode.RightArrow);
         SceneBuilder.Settle();
@@ -186,7 +182,6 @@ public class ShiftTests : EngineTest
             LevelBasics();
             GameObject a = SceneBuilder.Platform("A", 0, 0);
             SceneBuilder.Platform("B", 3, 0);
-            SceneBuilder.Player(0, 1);
             GameObject atRisk = SceneBuilder.New("AtRisk", 1.2f, 0.75f, a);
             GameObject loose = SceneBuilder.New("Loose", 3, 0.75f);
             foreach (GameObject box in new[] { atRisk, loose })
