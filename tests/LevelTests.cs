@@ -147,8 +147,10 @@ public class LevelTests : EngineTest
         Assert.Equal(50, Coins());
     }
 
-    [Fact]
-    public void FirstClearWithMedalPaysTheMedalAndNextLevelWaitsForItsStars()
+    [Theory]
+    [InlineData(true, 50)]
+    [InlineData(false, 30)]
+    public void FirstThreeStarClearPaysForTheMedalOrTheStarsAndNextLevelWaitsForItsStars(bool useMedal, int coins)
     {
         Scenes.Register(SceneBuilder.Level, "Level1", () =>
         {
@@ -156,7 +158,22 @@ public class LevelTests : EngineTest
             GameObject.FindWithTag("GameController").GetComponent<LevelManager>().starsToLevelUnlock[2] = 4;
         });
         Scenes.Register(40, "LevelCompletedDialog", SceneBuilder.LevelCompletedDialog);
-        Assert.Equal(50, Finish(1));
+        Assert.Equal(coins, Finish(1, useMedal));
+        Assert.Equal(coins, Coins());
         Assert.Equal(1, GameManager.getInstance().unlockedLevels);
+    }
+
+    [Fact]
+    public void ExitItemsAreHandedOutUpToTheAmountAndAllMustBeCollected()
+    {
+        CollectToOpenObjects items = new CollectToOpenObjects(2);
+        Assert.Equal(0, items.RegisterObject());
+        Assert.Equal(1, items.RegisterObject());
+        Assert.Equal(-1, items.RegisterObject());
+        items.Collected(1, true);
+        Assert.False(items.allItemsCollected());
+        items.Collected(0, true);
+        Assert.True(items.allItemsCollected());
+        Assert.True(new CollectToOpenObjects(0).allItemsCollected());
     }
 }

@@ -308,7 +308,7 @@ namespace UnityEngine
                 List<MonoBehaviour> wake = new List<MonoBehaviour>(toWake);
                 toWake.Clear();
                 foreach (MonoBehaviour mb in wake)
-                    if (!mb.destroyed && mb.gameObject.inScene && mb.gameObject.activeInHierarchy)
+                    if (!mb.awoken && !mb.destroyed && mb.gameObject.inScene && mb.gameObject.activeInHierarchy)
                         Wake(mb);
             }
         }

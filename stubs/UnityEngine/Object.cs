@@ -122,7 +122,7 @@ namespace UnityEngine
             List<GameObject> before = new List<GameObject>();
             Collect(before, false);
             active = value;
-            if (!inScene || Engine.loading)
+            if (!inScene)
                 return;
             List<GameObject> after = new List<GameObject>();
             Collect(after, false);
