@@ -43,7 +43,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject clone = ((GameObject)original).Clone(null);
+            GameObject clone = ((GameObject)original).Clone();
             clone.transform.position = position;
             clone.transform.localRotation = rotation;
             Engine.WakeTree(clone);
@@ -119,14 +119,16 @@ namespace UnityEngine
         {
             if (active == value)
                 return;
-            List<GameObject> before = new List<GameObject>();
-            Collect(before, false);
+            // The objects whose activity in the hierarchy changes.
+            List<GameObject> tree = new List<GameObject>();
+            if (!value)
+                Collect(tree, false);
             active = value;
+            if (value)
+                Collect(tree, false);
             if (!inScene)
                 return;
-            List<GameObject> after = new List<GameObject>();
-            Collect(after, false);
-            foreach (GameObject go in value ? after : before)
+            foreach (GameObject go in tree)
                 foreach (Component c in go.components.ToArray())
                     if (c is MonoBehaviour mb)
                     {
@@ -151,10 +153,10 @@ namespace UnityEngine
                 child.gameObject.Collect(list, all);
         }
 
-        internal GameObject Clone(Transform parent)
+        internal GameObject Clone()
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject root = CloneTree(parent, map);
+            GameObject root = CloneTree(null, map);
             foreach (Object o in map.Values)
                 if (o is Component c)
                     Remap(c, map);

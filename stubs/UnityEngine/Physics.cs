@@ -49,7 +49,7 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public float distance { get; internal set; }
+        internal float distance { get; set; }
 
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }

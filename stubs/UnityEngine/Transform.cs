@@ -13,7 +13,7 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
+        internal Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
         public Vector3 localEulerAngles { set { localRot = Quaternion.Euler(value); } }
 
@@ -23,7 +23,7 @@ namespace UnityEngine
             set { localPos = parentTr == null ? value : parentTr.InverseTransformPoint(value); }
         }
 
-        public Quaternion rotation
+        internal Quaternion rotation
         {
             get { return parentTr == null ? localRot : parentTr.rotation * localRot; }
         }
