@@ -116,7 +116,7 @@ namespace UnityEngine
             return list;
         }
 
-        static bool Alive(Component c)
+        internal static bool Alive(Component c)
         {
             return !c.destroyed && c.gameObject.inScene && c.gameObject.activeInHierarchy;
         }

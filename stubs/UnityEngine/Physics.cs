@@ -140,7 +140,7 @@ namespace UnityEngine
 
         internal static bool Usable(Collider2D c)
         {
-            return c && c.enabled && c.gameObject.inScene && c.gameObject.activeInHierarchy;
+            return c.enabled && Engine.Alive(c);
         }
 
         static List<Collider2D> Colliders(int layerMask)
