@@ -249,18 +249,12 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>()
         {
+            List<GameObject> tree = new List<GameObject>();
+            gameObject.Collect(tree, false);
             List<T> found = new List<T>();
-            AddInChildren(gameObject, found);
+            foreach (GameObject go in tree)
+                found.AddRange(go.transform.GetComponents<T>());
             return found.ToArray();
-        }
-
-        static void AddInChildren<T>(GameObject go, List<T> found)
-        {
-            if (!go.activeSelf)
-                return;
-            found.AddRange(go.transform.GetComponents<T>());
-            foreach (Transform child in go.transform.children)
-                AddInChildren(child.gameObject, found);
         }
 
         internal virtual Component CloneComponent() { return (Component)MemberwiseClone(); }
