@@ -21,10 +21,10 @@ public class ExtraLevelBt : BasicLevelBt {
 
 	/// <summary>
 	/// An extra level opens once the player's total stars and medals both reach that level's
-	/// requirement.
+	/// requirement, or once it has been bought with coins.
 	/// </summary>
 	void Start(){
-		if(CheckForExtraLevel())
+		if(CheckForExtraLevel() || PlayerPrefs.HasKey("Level" + levelIndex + "Unlocked"))
 			Unlock();
 		else{
 			SetUnlockIcon(unlockBtLocalPos);

@@ -48,11 +48,16 @@ public class LevelUnlocker : MonoBehaviour
 
 	void Unlock()
 	{
-		// Coins are taken before the unlock count is raised and saved, then the current scene is
+		// Coins are taken before the level is saved as open: an extra level (above totalLevels) under
+		// its own key, the next regular level by raising the unlock count. Then the current scene is
 		// reloaded to show the new state.
 		StoreInventory.TakeItem(StoreAssets.COIN_CURRENCY.ItemId, LevelManager.getInstance().coinsToLevelUnlock[levelIndex]);
-		GameManager.getInstance().unlockedLevels++;
-		PlayerPrefs.SetInt("UnlockedLevels", GameManager.getInstance().unlockedLevels);
+		if(levelIndex>GameManager.getInstance().totalLevels){
+			PlayerPrefs.SetInt("Level" + levelIndex + "Unlocked",1);
+		}else{
+			GameManager.getInstance().unlockedLevels++;
+			PlayerPrefs.SetInt("UnlockedLevels", GameManager.getInstance().unlockedLevels);
+		}
 		Application.LoadLevel(Application.loadedLevel);
 	}
 	

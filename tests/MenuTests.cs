@@ -90,6 +90,10 @@ public class MenuTests : EngineTest
             button.levelIndex = i;
             button.unlockedImage = new Sprite();
         }
+        SceneBuilder.New("Level22", 5, 0, map).AddComponent<ExtraLevelBt>().levelIndex = 22;
+        LevelManager levels = GameObject.FindWithTag("GameController").GetComponent<LevelManager>();
+        levels.starsToLevelUnlock[22] = 40;
+        levels.coinsToLevelUnlock[22] = 300;
         LevelUnlocker unlocker = Make<LevelUnlocker>("Unlocker");
         unlocker.priceGM = SceneBuilder.New("Price", 0, 0, unlocker.gameObject);
         unlocker.priceGM.AddComponent<Text>();
@@ -161,6 +165,17 @@ public class MenuTests : EngineTest
         Assert.Equal(50, StoreInventory.GetItemBalance(StoreAssets.COIN_CURRENCY.ItemId));
         Assert.Equal(3, PlayerPrefs.GetInt("UnlockedLevels"));
         Assert.True(Find("Level3").GetComponent<LevelButton>().isUnlocked);
+
+        Assert.Equal(1, Count("Level22", "unlockIcon"));
+        StoreInventory.GiveItem(StoreAssets.COIN_CURRENCY.ItemId, 260);
+        EventTrigger.Send(Find("Level22"), EventTriggerType.PointerClick);
+        Assert.Equal("300", Label("Price").text);
+        LevelUnlocker.getInstance().AttemptUnlock();
+        Engine.Step(2);
+        Assert.Equal(10, StoreInventory.GetItemBalance(StoreAssets.COIN_CURRENCY.ItemId));
+        Assert.Equal(3, PlayerPrefs.GetInt("UnlockedLevels"));
+        Assert.True(Find("Level22").GetComponent<ExtraLevelBt>().isUnlocked);
+        Assert.Equal(0, Count("Level22", "unlockIcon"));
     }
 
     [Fact]
