@@ -75,8 +75,9 @@ public class MenuTests : EngineTest
 
     static void LevelSelectionScene()
     {
-        SceneBuilder.GameController().GetComponent<LevelManager>().coinsToLevelUnlock[3] = 100;
-        GameObject.FindWithTag("GameController").GetComponent<LevelManager>().starsToLevelUnlock[3] = 5;
+        LevelManager levels = SceneBuilder.GameController().GetComponent<LevelManager>();
+        levels.coinsToLevelUnlock[3] = 100;
+        levels.starsToLevelUnlock[3] = 5;
         Make<ResourcesLoader>("Resources");
         GameObject map = SceneBuilder.New("Map", 0, 0);
         LevelNavigator navigator = map.AddComponent<LevelNavigator>();
@@ -91,7 +92,6 @@ public class MenuTests : EngineTest
             button.unlockedImage = new Sprite();
         }
         SceneBuilder.New("Level22", 5, 0, map).AddComponent<ExtraLevelBt>().levelIndex = 22;
-        LevelManager levels = GameObject.FindWithTag("GameController").GetComponent<LevelManager>();
         levels.starsToLevelUnlock[22] = 40;
         levels.coinsToLevelUnlock[22] = 300;
         LevelUnlocker unlocker = Make<LevelUnlocker>("Unlocker");
