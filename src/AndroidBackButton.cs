@@ -4,9 +4,8 @@ public class AndroidBackButton : MonoBehaviour {
 	public string sceneToLoad;
 	public bool loadAdditive;
 	void Update () {
-		// GetKey is true every frame the key is held, so a held Back may load the scene more than
-		// once.
-		if(Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape)) {
+		// GetKeyUp is true only on the frame the key is released, so a held Back loads the scene once.
+		if(Application.platform == RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Escape)) {
 			if(!loadAdditive)
 				Application.LoadLevel(sceneToLoad);
 			else

@@ -59,7 +59,7 @@ public class ExtrasTests : EngineTest
         for (int i = 0; i < names.Length; i++)
         {
             string name = names[i];
-            Scenes.Register(30 + i, name, () => SceneBuilder.New(name, 0, 0));
+            Scenes.Register(30 + i, name, () => SceneBuilder.New(name, 0, 0, null, name));
         }
         Scenes.Register(2, "Level2", () => LevelBasics());
         Open(() => LevelBasics());
@@ -87,11 +87,17 @@ public class ExtrasTests : EngineTest
 
         AndroidBackButton back = SceneBuilder.New("Back", 0, 0).AddComponent<AndroidBackButton>();
         back.sceneToLoad = "HomeScene";
-        Input.HoldKey(KeyCode.Escape);
-        Engine.Step(2);
+        SceneBuilder.PressKey(KeyCode.Escape);
         Assert.Equal(2, Application.loadedLevel);
         Application.platform = RuntimePlatform.Android;
-        Engine.Step();
+        back.loadAdditive = true;
+        Input.HoldKey(KeyCode.Escape);
+        Engine.Step(3);
+        Assert.Null(Find("HomeScene"));
+        SceneBuilder.PressKey(KeyCode.Escape);
+        Assert.Single(GameObject.FindGameObjectsWithTag("HomeScene"));
+        back.loadAdditive = false;
+        SceneBuilder.PressKey(KeyCode.Escape);
         Assert.Equal(34, Application.loadedLevel);
 
         GameObject button = SceneBuilder.New("Loading", 0, 0);
