@@ -34,9 +34,9 @@ public class Button : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collider)
     {
-        // The button is released only when no collider remains at its centre, so another body
-        // still on it keeps it pressed.
-        if (!Physics2D.OverlapPoint (transform.position))
+        // The button is released only when no collider but its own remains at its centre, so
+        // another body still on it keeps it pressed.
+        if (!System.Array.Exists (Physics2D.OverlapPointAll (transform.position), c => c.gameObject != gameObject))
         {
             Pressed (false);
         }

@@ -29,7 +29,6 @@ public class LevelTests : EngineTest
             SceneBuilder.Arrow(c, Vector2.left);
             SceneBuilder.Exit(c, 2).gameObject.AddComponent<ArrowManager>().arrowBlocks = 1;
             GameObject button = SceneBuilder.New("Button", 3, 0.6f, b);
-            button.layer = 2;
             SceneBuilder.Box(button, 0.5f, 0.2f, true);
             button.AddComponent<Animator>();
             button.AddComponent<Button>();
