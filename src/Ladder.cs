@@ -5,12 +5,12 @@ using UnityEngine.EventSystems;
 public class Ladder : MonoBehaviour
 {
 	/// <summary>
-	/// Static, so every ladder in the scene shares one player body and one climb flag; the last
-	/// Awake to run sets them.
+	/// Static, so every ladder in the scene shares one player body; the last Awake to run sets it.
+	/// Each ladder keeps its own climb flag, so only the ladder the player is on moves them.
 	/// </summary>
 	private static Rigidbody2D playerRb = null;
 	private static Transform playerTr;
-	private static bool canMove;
+	private bool canMove;
 
 
 	public static int input;
@@ -36,7 +36,7 @@ public class Ladder : MonoBehaviour
 	private void OnTriggerExit2D(Collider2D collider)
 	{
 		if(collider.tag == "Player") {
-			// Leaving any ladder stops climbing and restores normal gravity.
+			// Leaving a ladder stops climbing on it and restores normal gravity.
 			canMove = false;
 			playerRb.gravityScale = 1;
 		}

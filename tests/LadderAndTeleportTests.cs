@@ -20,6 +20,7 @@ public class LadderAndTeleportTests : EngineTest
             GameObject top = SceneBuilder.New("TopEdge", 0, 1.4f);
             top.AddComponent<EdgeCollider2D>().size = new Vector2(0.6f, 0);
             top.AddComponent<LadderPlayerIgnoreCollision>();
+            SceneBuilder.Box(SceneBuilder.New("FarLadder", 6, 1.5f), 0.6f, 2, true).gameObject.AddComponent<Ladder>();
         });
         Engine.Step();
         GameObject player = GameObject.FindWithTag("Player");
