@@ -30,9 +30,6 @@ public class TimeTrialController : MonoBehaviour {
 		// On a reload after RoundCompleted the timer is paused but started, so it resumes with the
 		// time left instead of restarting at the limit.
 		StartTimer();
-		// Keeps this object across scene loads, so Awake only runs again for a freshly loaded copy
-		// of the controller.
-		DontDestroyOnLoad(this);
 	}
 
 	void StartShuffle() {

@@ -71,6 +71,12 @@ public class TimeTrialTests : EngineTest
         Engine.Step();
         Assert.NotNull(GameObject.Find("TTDialog"));
         Assert.Equal(TimeTrialLevel, Application.loadedLevel);
+
+        Scenes.Register(42, "TTLevelSelectionScene", () => SceneBuilder.New("TTMap", 0, 0));
+        TimeTrialController.instance.LevelSelect();
+        Engine.Step();
+        Assert.NotNull(GameObject.Find("TTMap"));
+        Assert.Null(TimeTrialController.instance);
     }
 
     [Fact]
