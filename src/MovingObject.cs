@@ -25,11 +25,11 @@ public abstract class MovingObject : ActionListener
 		// Platform tracking only runs when no shift is in progress; the subclass hook below runs
 		// either way.
 		if(!ShiftController.getInstance().IsMoving) {
-			CancelListener();
 			ShiftController.getInstance().movedObjects.Add(transform);
 			Transform p = collision.collider.transform.parent;
 			// Only top-level colliders tagged "Platform" count; child colliders are skipped.
 			if(!p && collision.transform.tag == "Platform") {
+				CancelListener();
 				newPlatformCollider = collision.collider;
 				// An object within 0.5 units of either platform edge is marked at risk, and the
 				// listener watches until it is back inside.

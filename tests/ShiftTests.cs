@@ -174,28 +174,40 @@ public class ShiftTests : EngineTest
         Near(new Vector3(3, 0, 0), a.position);
     }
 
+    static void KeepObjectsScene()
+    {
+        LevelBasics();
+        GameObject a = SceneBuilder.Platform("A", 0, 0);
+        SceneBuilder.Platform("B", 3, 0);
+        GameObject atRisk = SceneBuilder.New("AtRisk", 1.2f, 0.75f, a);
+        GameObject loose = SceneBuilder.New("Loose", 3, 0.75f);
+        foreach (GameObject box in new[] { atRisk, loose })
+        {
+            SceneBuilder.Box(box, 0.5f, 0.5f);
+            box.AddComponent<Rigidbody2D>();
+            box.AddComponent<Draggable>();
+        }
+    }
+
     [Fact]
     public void KeepObjectsOnPlatforms()
     {
-        Open(() =>
-        {
-            LevelBasics();
-            GameObject a = SceneBuilder.Platform("A", 0, 0);
-            SceneBuilder.Platform("B", 3, 0);
-            GameObject atRisk = SceneBuilder.New("AtRisk", 1.2f, 0.75f, a);
-            GameObject loose = SceneBuilder.New("Loose", 3, 0.75f);
-            foreach (GameObject box in new[] { atRisk, loose })
-            {
-                SceneBuilder.Box(box, 0.5f, 0.5f);
-                box.AddComponent<Rigidbody2D>();
-                box.AddComponent<Draggable>();
-            }
-        });
+        Open(KeepObjectsScene);
         Assert.Contains(Find("AtRisk").transform, ShiftController.getInstance().objectsAtRisk);
         SceneBuilder.PressKey(KeyCode.RightArrow);
         SceneBuilder.Settle();
         Near(new Vector3(3.8f, 0.75f, 0), Find("AtRisk").transform.position);
         Assert.Same(Find("B").transform, Find("Loose").transform.parent);
         Near(new Vector3(0, 0.75f, 0), Find("Loose").transform.position);
+
+        Open(KeepObjectsScene);
+        Find("Loose").transform.position = new Vector2(1.6f, 0.75f);
+        Engine.Step();
+        Find("AtRisk").transform.position = new Vector2(-0.6f, 0.75f);
+        Engine.Step();
+        Assert.Empty(ShiftController.getInstance().objectsAtRisk);
+        SceneBuilder.PressKey(KeyCode.RightArrow);
+        SceneBuilder.Settle();
+        Near(new Vector3(2.4f, 0.75f, 0), Find("AtRisk").transform.position);
     }
 }
