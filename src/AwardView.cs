@@ -6,9 +6,9 @@ public class AwardView : MonoBehaviour {
 	public enum AwardType {MEDAL, STAR, COINS, TELEPORT};
 	public AwardType type;
 	/// <summary>
-	/// Static, shared by every AwardView; each Awake refreshes it from the store balance.
+	/// The balance this view last showed; Awake reads it from the store.
 	/// </summary>
-	static int coinsCur;
+	int coinsCur;
 	Text text;
 	
 	void Awake () {

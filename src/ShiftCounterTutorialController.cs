@@ -29,7 +29,9 @@ public class ShiftCounterTutorialController : ActionListener {
             SCTC.position = Vector2.Lerp(SCTC.position, Vector2.zero, 10 * Time.deltaTime);
             yield return null;
         }
-        // The listener starts only after the slide ends, so early touches do not close the hint.
+        // The touch kept during the slide is dropped and the listener starts only after the slide
+        // ends, so early touches do not close the hint.
+        touch = new Touch();
         StartListener();
     }
 

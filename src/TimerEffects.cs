@@ -31,11 +31,12 @@ public class TimerEffects : MonoBehaviour {
     }
 
     /// <summary>
-    /// Makes sure the text is not left hidden when the object is disabled mid-blink.
+    /// Makes sure the text is not left hidden or red when the object is disabled mid-blink.
     /// </summary>
     void OnDisable() {
         StopAllCoroutines();
         text.enabled = true;
+        text.color = originColor;
         inRed = false;
     }
 

@@ -38,9 +38,8 @@ public class UfoManager : MonoBehaviour, IShiftListener {
 			Platform activePlatform = activeUfo.transform.parent.GetComponent<Platform>();
 			Platform waitingPlatform = waitingUfo.transform.parent.GetComponent<Platform>();
 
-			// A teleporter on the down side of either platform shows both as inactive; if only the
-			// waiting one has it, the sprites stay as they were.
-			if (activePlatform.downSideHas<Ufo>()) {
+			// A teleporter on the down side of either platform shows both as inactive.
+			if (activePlatform.downSideHas<Ufo>() || waitingPlatform.downSideHas<Ufo>()) {
 				Sprite unactiveSprite = unactive;
 				activeUfo.GetComponent<SpriteRenderer>().sprite = unactiveSprite;
 				waitingUfo.GetComponent<SpriteRenderer>().sprite = unactiveSprite;
