@@ -73,7 +73,7 @@ public class ExitController : MonoBehaviour
         // within 0.06 units, since 0.0036 is 0.06 squared.
         while ((player.transform.position - to).sqrMagnitude > 0.0036)
         {
-            player.transform.position = Vector2.Lerp (player.transform.position, to, 3f * Time.deltaTime);
+            player.transform.position = Vector3.Lerp (player.transform.position, to, 3f * Time.deltaTime);
 			yield return null;
         }
 		

@@ -117,8 +117,8 @@ public class ReflectRotateShiftState : MonoBehaviour, IShiftState
 
         while (rootPlatform.position - sidePos != Vector3.zero)
         {
-            rootPlatform.position = Vector2.Lerp(rootPlatform.position, sidePos, .3f);
-            sidePlatform.position = Vector2.Lerp(sidePlatform.position, rootPos, .3f);
+            rootPlatform.position = Vector3.Lerp(rootPlatform.position, sidePos, .3f);
+            sidePlatform.position = Vector3.Lerp(sidePlatform.position, rootPos, .3f);
             yield return null;
         }
 

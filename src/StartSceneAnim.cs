@@ -33,7 +33,7 @@ public class StartSceneAnim : MonoBehaviour {
         {
             // The loop ends only on exact equality, which Vector3 treats as a distance under about
             // 1e-5, so the object creeps toward that point over many frames.
-            objectToAnimate.position = Vector2.Lerp(objectToAnimate.position, to, speed * Time.deltaTime);
+            objectToAnimate.position = Vector3.Lerp(objectToAnimate.position, to, speed * Time.deltaTime);
             yield return null;
         }
     }
