@@ -114,8 +114,14 @@ namespace UnityEngine
 
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers)
         {
-            return Colliders(layerMask).FindAll(c => c.bounds.min.x <= point.x && point.x <= c.bounds.max.x
-                && c.bounds.min.y <= point.y && point.y <= c.bounds.max.y).ToArray();
+            List<Collider2D> hits = new List<Collider2D>();
+            foreach (Collider2D c in Colliders(layerMask))
+            {
+                Bounds b = c.bounds;
+                if (point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y)
+                    hits.Add(c);
+            }
+            return hits.ToArray();
         }
 
         public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true)
