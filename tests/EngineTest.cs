@@ -52,6 +52,15 @@ public abstract class EngineTest : IDisposable
         return GameObject.Find(name);
     }
 
+    /// <summary>
+    /// Moves the named object to (x, y) and runs a frame, as a drag by the player would.
+    /// </summary>
+    protected static void Drag(string name, float x, float y)
+    {
+        Find(name).transform.position = new Vector2(x, y);
+        Engine.Step();
+    }
+
     protected static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True((expected - actual).sqrMagnitude < 1e-4f, "expected " + expected + ", got " + actual);

@@ -44,11 +44,9 @@ public class ExtrasTests : EngineTest
         Open(level);
         Assert.Null(Find("STC"));
         Assert.Null(Find("SwitchTeacher"));
-        GameObject.FindWithTag("Player").transform.position = new Vector2(0, 4);
-        Engine.Step();
+        Drag("Player", 0, 4);
         Assert.NotNull(Find("SwitchTeacher"));
-        GameObject.FindWithTag("Player").transform.position = new Vector2(0, 1);
-        Engine.Step();
+        Drag("Player", 0, 1);
         Assert.Null(Find("SwitchTeacher"));
     }
 

@@ -35,8 +35,7 @@ public class LadderAndTeleportTests : EngineTest
         Assert.False(Find("TopEdge").GetComponent<Collider2D>().IsTouching(player.GetComponent<Collider2D>()));
 
         Find("Ladder").GetComponent<Ladder>().SetInput(0);
-        player.transform.position = new Vector2(3, 1);
-        Engine.Step();
+        Drag("Player", 3, 1);
         Assert.Equal(1, player.GetComponent<Rigidbody2D>().gravityScale);
         Assert.True(Find("GUI").GetComponent<TouchSwipeController>().enabled);
         Assert.False(Find("Ladder").GetComponent<EdgeCollider2D>().enabled);

@@ -10,12 +10,6 @@ public class LevelTests : EngineTest
         return StoreInventory.GetItemBalance(StoreAssets.COIN_CURRENCY.ItemId);
     }
 
-    static void Drag(string name, float x, float y)
-    {
-        Find(name).transform.position = new Vector2(x, y);
-        Engine.Step();
-    }
-
     [Fact]
     public void OpenTheExit()
     {

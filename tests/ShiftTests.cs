@@ -201,10 +201,8 @@ public class ShiftTests : EngineTest
         Near(new Vector3(0, 0.75f, 0), Find("Loose").transform.position);
 
         Open(KeepObjectsScene);
-        Find("Loose").transform.position = new Vector2(1.6f, 0.75f);
-        Engine.Step();
-        Find("AtRisk").transform.position = new Vector2(-0.6f, 0.75f);
-        Engine.Step();
+        Drag("Loose", 1.6f, 0.75f);
+        Drag("AtRisk", -0.6f, 0.75f);
         Assert.Empty(ShiftController.getInstance().objectsAtRisk);
         SceneBuilder.PressKey(KeyCode.RightArrow);
         SceneBuilder.Settle();
