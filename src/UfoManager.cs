@@ -43,7 +43,7 @@ public class UfoManager : MonoBehaviour, IShiftListener {
 				Sprite unactiveSprite = unactive;
 				activeUfo.GetComponent<SpriteRenderer>().sprite = unactiveSprite;
 				waitingUfo.GetComponent<SpriteRenderer>().sprite = unactiveSprite;
-			} else if (!waitingPlatform.downSideHas<Ufo>()) {
+			} else {
 				Sprite activeSprite = active;
 				activeUfo.GetComponent<SpriteRenderer>().sprite = activeSprite;
 				waitingUfo.GetComponent<SpriteRenderer>().sprite = activeSprite;
