@@ -33,9 +33,9 @@ public class AudioButton : MonoBehaviour {
             image.sprite = soundOnImage;
         }
 
-        EventTrigger.Entry santa = new EventTrigger.Entry ();
-		santa.eventID = EventTriggerType.PointerUp;
-		santa.callback.AddListener ((eventData) => { 
+        EventTrigger.Entry entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
+		entry.callback.AddListener ((eventData) => { 
 			// The controller's state is read at each release, so a change made elsewhere is
 			// respected.
 			if (AudioController.getInstance().off)
@@ -48,7 +48,7 @@ public class AudioButton : MonoBehaviour {
 			}
 			
 		});
-		trigger.triggers.Add(santa);
+		trigger.triggers.Add(entry);
 	}
     
     void Off()

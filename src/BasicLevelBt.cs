@@ -49,8 +49,8 @@ public abstract class BasicLevelBt : MonoBehaviour {
 		// The medal is recorded only by the key's presence; its stored value is never read.
 		int hasIt= (PlayerPrefs.HasKey("Level" + levelIndex + "Medal")==true)? 1:0;
 		if(hasIt==1){
-			GameObject star= Instantiate(medal,new Vector2(transform.position.x+0.25f,transform.position.y+0.1f),Quaternion.identity) as GameObject;
-			star.transform.parent=transform;
+			GameObject medalObject= Instantiate(medal,new Vector2(transform.position.x+0.25f,transform.position.y+0.1f),Quaternion.identity) as GameObject;
+			medalObject.transform.parent=transform;
 		}				
 	}
 
@@ -72,56 +72,56 @@ public abstract class BasicLevelBt : MonoBehaviour {
 		// Fill order is left, then center, then right; values outside 0 to 3 draw nothing.
 		switch(stars){
 		case 0:
-			GameObject center0=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
-			center0.transform.SetParent(transform);
-			center0.transform.localPosition=centerStarLocalPos;
+			GameObject centerStar=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
+			centerStar.transform.SetParent(transform);
+			centerStar.transform.localPosition=centerStarLocalPos;
 			
-			GameObject left0=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
-			left0.transform.SetParent(transform);
-			left0.transform.localPosition=leftPos;
+			GameObject leftStar=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
+			leftStar.transform.SetParent(transform);
+			leftStar.transform.localPosition=leftPos;
 			
-			GameObject right0=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
-			right0.transform.SetParent(transform);
-			right0.transform.localPosition=rightPos;
+			GameObject rightStar=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
+			rightStar.transform.SetParent(transform);
+			rightStar.transform.localPosition=rightPos;
 			break;
 		case 1:
-			center0=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
-			center0.transform.SetParent(transform);
-			center0.transform.localPosition=centerStarLocalPos;
+			centerStar=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
+			centerStar.transform.SetParent(transform);
+			centerStar.transform.localPosition=centerStarLocalPos;
 			
-			left0=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
-			left0.transform.SetParent(transform);
-			left0.transform.localPosition=leftPos;
+			leftStar=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
+			leftStar.transform.SetParent(transform);
+			leftStar.transform.localPosition=leftPos;
 			
-			right0=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
-			right0.transform.SetParent(transform);
-			right0.transform.localPosition=rightPos;
+			rightStar=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
+			rightStar.transform.SetParent(transform);
+			rightStar.transform.localPosition=rightPos;
 			break;
 		case 2:
-			center0=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
-			center0.transform.SetParent(transform);
-			center0.transform.localPosition=centerStarLocalPos;
+			centerStar=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
+			centerStar.transform.SetParent(transform);
+			centerStar.transform.localPosition=centerStarLocalPos;
 			
-			left0=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
-			left0.transform.SetParent(transform);
-			left0.transform.localPosition=leftPos;
+			leftStar=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
+			leftStar.transform.SetParent(transform);
+			leftStar.transform.localPosition=leftPos;
 			
-			right0=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
-			right0.transform.SetParent(transform);
-			right0.transform.localPosition=rightPos;
+			rightStar=Instantiate(emptyStar,Vector2.zero,Quaternion.identity) as GameObject;
+			rightStar.transform.SetParent(transform);
+			rightStar.transform.localPosition=rightPos;
 			break;
 		case 3:
-			center0=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
-			center0.transform.SetParent(transform);
-			center0.transform.localPosition=centerStarLocalPos;
+			centerStar=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
+			centerStar.transform.SetParent(transform);
+			centerStar.transform.localPosition=centerStarLocalPos;
 			
-			left0=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
-			left0.transform.SetParent(transform);
-			left0.transform.localPosition=leftPos;
+			leftStar=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
+			leftStar.transform.SetParent(transform);
+			leftStar.transform.localPosition=leftPos;
 			
-			right0=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
-			right0.transform.SetParent(transform);
-			right0.transform.localPosition=rightPos;
+			rightStar=Instantiate(fillStar,Vector2.zero,Quaternion.identity) as GameObject;
+			rightStar.transform.SetParent(transform);
+			rightStar.transform.localPosition=rightPos;
 			break;
 		}
 	}

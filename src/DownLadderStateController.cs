@@ -23,10 +23,10 @@ public class DownLadderStateController : MonoBehaviour, IShiftListener
 
 	public void ShiftOccured()
 	{
-		Transform rootPlatformLadderChild = ShiftController.getInstance().SidePlatform.FindChild ("RotatedLadderState");
+		Transform sidePlatformLadderChild = ShiftController.getInstance().SidePlatform.FindChild ("RotatedLadderState");
 
 		if (ShiftController.getInstance().RootPlatform.GetComponent<Platform> ().shiftState == Platform.ShiftState.ROTATESIDE
-			&& rootPlatformLadderChild != null)
+			&& sidePlatformLadderChild != null)
 		{
 			// Each qualifying shift flips both children, so two such shifts bring the ladder back
 			// to its first state.
