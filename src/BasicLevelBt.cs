@@ -47,8 +47,7 @@ public abstract class BasicLevelBt : MonoBehaviour {
 
 	public void InstantiateMedal(){
 		// The medal is recorded only by the key's presence; its stored value is never read.
-		int hasIt= (PlayerPrefs.HasKey("Level" + levelIndex + "Medal")==true)? 1:0;
-		if(hasIt==1){
+		if(PlayerPrefs.HasKey("Level" + levelIndex + "Medal")){
 			GameObject medalObject= Instantiate(medal,new Vector2(transform.position.x+0.25f,transform.position.y+0.1f),Quaternion.identity) as GameObject;
 			medalObject.transform.parent=transform;
 		}				

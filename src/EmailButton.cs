@@ -9,7 +9,6 @@ public class EmailButton : MonoBehaviour {
 
     public void SendEmail()
     {
-        string url = ("mailto:" + emailToContact);
-        Application.OpenURL(url);
+        Application.OpenURL("mailto:" + emailToContact);
     }
 }

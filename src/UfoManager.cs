@@ -40,13 +40,11 @@ public class UfoManager : MonoBehaviour, IShiftListener {
 
 			// A teleporter on the down side of either platform shows both as inactive.
 			if (activePlatform.downSideHas<Ufo>() || waitingPlatform.downSideHas<Ufo>()) {
-				Sprite unactiveSprite = unactive;
-				activeUfo.GetComponent<SpriteRenderer>().sprite = unactiveSprite;
-				waitingUfo.GetComponent<SpriteRenderer>().sprite = unactiveSprite;
+				activeUfo.GetComponent<SpriteRenderer>().sprite = unactive;
+				waitingUfo.GetComponent<SpriteRenderer>().sprite = unactive;
 			} else {
-				Sprite activeSprite = active;
-				activeUfo.GetComponent<SpriteRenderer>().sprite = activeSprite;
-				waitingUfo.GetComponent<SpriteRenderer>().sprite = activeSprite;
+				activeUfo.GetComponent<SpriteRenderer>().sprite = active;
+				waitingUfo.GetComponent<SpriteRenderer>().sprite = active;
 			}
 		}
 	}
@@ -66,13 +64,11 @@ public class UfoManager : MonoBehaviour, IShiftListener {
 	}
 
 	bool CanTeleportFrom(short i) {
-        GameObject ufo, targetUfo;
+        GameObject ufo;
         if (i == 1) {
             ufo = ufo1;
-            targetUfo = ufo2;
         } else {
             ufo = ufo2;
-            targetUfo = ufo1;
         }
 		return ufo.GetComponent<Collider2D>()
 			.IsTouching(playerTransform.GetComponent<Collider2D>());
