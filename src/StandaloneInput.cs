@@ -30,11 +30,11 @@ public class StandaloneInput : MonoBehaviour
                 } 
                 else if (Input.GetKeyUp(KeyCode.LeftArrow))
                 {
-					ShiftController.getInstance().AttemptMove(new Vector2(-1f, 0f));
+					ShiftController.getInstance().AttemptMove(Vector2.left);
                 } 
                 else if (Input.GetKeyUp(KeyCode.RightArrow))
                 {
-					ShiftController.getInstance().AttemptMove(new Vector2(1f, 0f));
+					ShiftController.getInstance().AttemptMove(Vector2.right);
                 }
             }
         }
